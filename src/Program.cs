@@ -14,7 +14,7 @@ namespace Lab1_16
             // the last node, second derivative there}, so dd[1,0] must be n-1 (here 3).
             double[,] DD = new double[2, 2];
             DD[0, 1] = 2;
-            DD[1, 0] = 2;
+            DD[1, 0] = 3;
 
             // xEnd stops short of the last node at 7, and the step is added as a double, so the
             // final row may drop if rounding pushes x past 6.
